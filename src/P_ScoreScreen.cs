@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class P_ScoreScreen : MonoBehaviour
+{
+    public static PanelTween PT;
+
+    void Awake()
+    {
+        PT = GetComponent<PanelTween>();
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class PlayerHealth : MonoBehaviour
+{
+    /// <summary>
+    /// Inactive until a round is lost.
+    /// </summary>
+    public GameObject fire;
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Its transform is the parking spot.
+/// </summary>
+public class TargetSpot : ALRORIOSingleton<TargetSpot>
+{
+}
