@@ -1,0 +1,92 @@
+using UnityEngine;
+
+/// <summary>
+/// The game scene as the Unity scene would hold it, laid out in code: the host's part, since no
+/// engine loads scenes here. Objects without art are plain GameObjects.
+/// </summary>
+public static class GameScene
+{
+    public static void Load()
+    {
+        Application.LoadLevel("Game");
+
+        GameObject managers = new GameObject("Managers");
+        managers.AddComponent<GameManager>();
+        AdManager adManager = managers.AddComponent<AdManager>();
+        adManager.inPlayIcon = new GameObject("InPlayIcon");
+        adManager.inPlayIcon.AddComponent<GUITexture>().pixelInset = new Rect(0, 0, 64, 64);
+        adManager.inPlayText = new GameObject("InPlayText");
+        GuiManager guiManager = managers.AddComponent<GuiManager>();
+        guiManager.CameraContainer = new GameObject("CameraContainer");
+        LinkManager linkManager = managers.AddComponent<LinkManager>();
+        linkManager.y8 = new GameObject("Y8");
+        linkManager.BratalinLogos = new[] { new GameObject("Logo"), new GameObject("LoadingLogo") };
+        linkManager.MoreGamesURLios = "http://example.com/more-games";
+        linkManager.PreloaderURL = "http://example.com/preloader";
+        linkManager.LogoURL = "http://example.com/logo";
+        linkManager.LoadingScreenURL = "http://example.com/loading";
+        linkManager.FaceBookURL = "http://example.com/facebook";
+        linkManager.TwitterURL = "http://example.com/twitter";
+        linkManager.Y8URL = "http://example.com/y8";
+        // The counter updates before the checker, so practise's text stays on the label.
+        MinuteCounter minuteCounter = managers.AddComponent<MinuteCounter>();
+        managers.AddComponent<ParkingChecker>();
+        ReferenceManager references = managers.AddComponent<ReferenceManager>();
+        references.scoreSystem = managers.AddComponent<ScoreSystem>();
+        managers.AddComponent<PushNotificationManager>();
+
+        GameObject car = new GameObject("Car");
+        references.player = car.AddComponent<Player>();
+        car.AddComponent<Rigidbody>();
+        references.carControl = car.AddComponent<CarControl>();
+        references.playerHealth = car.AddComponent<PlayerHealth>();
+        references.playerHealth.fire = Child("Fire", car);
+        references.playerHealth.fire.SetActive(false);
+
+        new GameObject("TargetSpot").AddComponent<TargetSpot>().transform.position = new Vector3(4, 0, 12);
+
+        GameObject levelSelect = Panel("LevelSelect", guiManager.CameraContainer, true);
+        levelSelect.AddComponent<P_Levels>();
+        Level(levelSelect, "1", 60, 120, 40, 20);
+        Level(levelSelect, "2", 50, 100, 30, 15);
+        Level(levelSelect, "3", 40, 80, 25, 10);
+        Panel("Difficulty", guiManager.CameraContainer, false).AddComponent<P_Difficulty>();
+        GameObject hud = Panel("HUD", guiManager.CameraContainer, false);
+        hud.AddComponent<P_HUD>().steeringWheel = Child("SteeringWheel", hud).AddComponent<UISprite>();
+        minuteCounter.timerLabel = Child("Timer", hud).AddComponent<UILabel>();
+        Panel("ScoreScreen", guiManager.CameraContainer, false).AddComponent<P_ScoreScreen>();
+        Panel("LostScreen", guiManager.CameraContainer, false).AddComponent<P_YouLostScreen>();
+    }
+
+    private static GameObject Child(string name, GameObject parent)
+    {
+        GameObject child = new GameObject(name);
+        child.transform.parent = parent.transform;
+        return child;
+    }
+
+    private static GameObject Panel(string name, GameObject cameraContainer, bool shown)
+    {
+        GameObject panel = Child(name, cameraContainer);
+        UIPanel uiPanel = panel.AddComponent<UIPanel>();
+        uiPanel.enabled = shown;
+        uiPanel.alpha = shown ? 1f : 0f;
+        panel.AddComponent<PanelTween>();
+        return panel;
+    }
+
+    private static void Level(GameObject levelSelect, string name, float timeToComplete,
+        float practiseTimeToComplete, float star2Time, float star3Time)
+    {
+        GameObject level = Child(name, levelSelect);
+        GameObject button = Child("Button", level);
+        button.AddComponent<UIImageButton>();
+        button.AddComponent<LevelButtonMessage>();
+        Child("Label", level).AddComponent<UILabel>();
+        LevelGui levelGui = level.AddComponent<LevelGui>();
+        levelGui.TimeToComplete = timeToComplete;
+        levelGui.PractiseTimeToComplete = practiseTimeToComplete;
+        levelGui.Star2Time = star2Time;
+        levelGui.Star3Time = star3Time;
+    }
+}
