@@ -21,13 +21,14 @@ public static class GameScene
         LinkManager linkManager = managers.AddComponent<LinkManager>();
         linkManager.y8 = new GameObject("Y8");
         linkManager.BratalinLogos = new[] { new GameObject("Logo"), new GameObject("LoadingLogo") };
-        linkManager.MoreGamesURLios = "http://example.com/more-games";
-        linkManager.PreloaderURL = "http://example.com/preloader";
-        linkManager.LogoURL = "http://example.com/logo";
-        linkManager.LoadingScreenURL = "http://example.com/loading";
-        linkManager.FaceBookURL = "http://example.com/facebook";
-        linkManager.TwitterURL = "http://example.com/twitter";
-        linkManager.Y8URL = "http://example.com/y8";
+        const string site = "http://example.com/";
+        linkManager.MoreGamesURLios = site + "more-games";
+        linkManager.PreloaderURL = site + "preloader";
+        linkManager.LogoURL = site + "logo";
+        linkManager.LoadingScreenURL = site + "loading";
+        linkManager.FaceBookURL = site + "facebook";
+        linkManager.TwitterURL = site + "twitter";
+        linkManager.Y8URL = site + "y8";
         // The counter updates before the checker, so practise's text stays on the label.
         MinuteCounter minuteCounter = managers.AddComponent<MinuteCounter>();
         managers.AddComponent<ParkingChecker>();
@@ -47,9 +48,9 @@ public static class GameScene
 
         GameObject levelSelect = Panel("LevelSelect", guiManager.CameraContainer, true);
         levelSelect.AddComponent<P_Levels>();
-        Level(levelSelect, "1", 60, 120, 40, 20);
-        Level(levelSelect, "2", 50, 100, 30, 15);
-        Level(levelSelect, "3", 40, 80, 25, 10);
+        Level(levelSelect, "1", 60);
+        Level(levelSelect, "2", 45);
+        Level(levelSelect, "3", 30);
         Panel("Difficulty", guiManager.CameraContainer, false).AddComponent<P_Difficulty>();
         GameObject hud = Panel("HUD", guiManager.CameraContainer, false);
         hud.AddComponent<P_HUD>().steeringWheel = Child("SteeringWheel", hud).AddComponent<UISprite>();
@@ -75,8 +76,8 @@ public static class GameScene
         return panel;
     }
 
-    private static void Level(GameObject levelSelect, string name, float timeToComplete,
-        float practiseTimeToComplete, float star2Time, float star3Time)
+    // Practise takes twice the time; three stars take a third of it, two stars two thirds.
+    private static void Level(GameObject levelSelect, string name, float timeToComplete)
     {
         GameObject level = Child(name, levelSelect);
         GameObject button = Child("Button", level);
@@ -85,8 +86,8 @@ public static class GameScene
         Child("Label", level).AddComponent<UILabel>();
         LevelGui levelGui = level.AddComponent<LevelGui>();
         levelGui.TimeToComplete = timeToComplete;
-        levelGui.PractiseTimeToComplete = practiseTimeToComplete;
-        levelGui.Star2Time = star2Time;
-        levelGui.Star3Time = star3Time;
+        levelGui.PractiseTimeToComplete = timeToComplete * 2;
+        levelGui.Star2Time = timeToComplete * 2 / 3;
+        levelGui.Star3Time = timeToComplete / 3;
     }
 }

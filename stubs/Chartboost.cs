@@ -3,55 +3,47 @@
 using System;
 using UnityEngine;
 
-namespace ChartboostSDK
+namespace ChartboostSDK;
+
+public static class Chartboost
 {
-    public static class Chartboost
-    {
-        public static Action<CBLocation, CBImpressionError> didFailToLoadInterstitial;
-        public static Action<CBLocation> didDismissInterstitial;
-        public static Action<CBLocation> didCloseInterstitial;
-        public static Action<CBLocation> didClickInterstitial;
-        public static Action<CBLocation> didCacheInterstitial;
-        public static Func<CBLocation, bool> shouldDisplayInterstitial;
-        public static Action<CBLocation> didDisplayInterstitial;
+    public static Action<CBLocation, CBImpressionError> didFailToLoadInterstitial;
+    public static Action<CBLocation> didDismissInterstitial;
+    public static Action<CBLocation> didCloseInterstitial;
+    public static Action<CBLocation> didClickInterstitial;
+    public static Action<CBLocation> didCacheInterstitial;
+    public static Func<CBLocation, bool> shouldDisplayInterstitial;
+    public static Action<CBLocation> didDisplayInterstitial;
 
-        /// <summary>Asks shouldDisplayInterstitial and, if allowed, displays the ad at once.</summary>
-        public static void showInterstitial(CBLocation location)
-        {
-            if (shouldDisplayInterstitial != null && !shouldDisplayInterstitial(location))
-                return;
-            if (didDisplayInterstitial != null)
-                didDisplayInterstitial(location);
-        }
+    /// <summary>Asks shouldDisplayInterstitial and, if allowed, displays the ad at once.</summary>
+    public static void showInterstitial(CBLocation location)
+    {
+        if (shouldDisplayInterstitial != null && !shouldDisplayInterstitial(location))
+            return;
+        if (didDisplayInterstitial != null)
+            didDisplayInterstitial(location);
     }
+}
 
-    public class CBLocation
+public class CBLocation
+{
+    public static readonly CBLocation Default = new CBLocation();
+
+    public override string ToString()
     {
-        public static readonly CBLocation Default = new CBLocation("Default");
-
-        private readonly string _name;
-
-        private CBLocation(string name)
-        {
-            _name = name;
-        }
-
-        public override string ToString()
-        {
-            return _name;
-        }
+        return "Default";
     }
+}
 
-    public enum CBImpressionError
-    {
-        NoAdFound
-    }
+public enum CBImpressionError
+{
+    NoAdFound
+}
 
-    public class CBInPlay
+public class CBInPlay
+{
+    public void click()
     {
-        public void click()
-        {
-            Debug.Log("CBInPlay click");
-        }
+        Debug.Log("CBInPlay click");
     }
 }
