@@ -96,7 +96,8 @@ public class GameManager : ALRORIOSingleton<GameManager>
         else Debug.LogError("We dont have the car control script to be able to turn it off");
 
         MinuteCounter.I.enabled = false;
-        ReferenceManager.I.carControl.StopCar();
+        if (ReferenceManager.I.carControl)
+            ReferenceManager.I.carControl.StopCar();
     }
 
     public void EnablePlayer()

@@ -72,7 +72,7 @@ public class ParkingChecker : ALRORIOSingleton<ParkingChecker>
 
         if (debug)
         {
-            Debug.Log("Angle Is || " + _angle + " AngleThreshold Is || " + _angleThreshold + " Distance Threshold Is || " + _distThreshold);
+            Debug.Log("Angle Is || " + _angle + " AngleThreshold Is || " + _angleThreshold + " Distance Is || " + _distance + " Distance Threshold Is || " + _distThreshold);
         }
     }
 
