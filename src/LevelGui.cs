@@ -43,7 +43,7 @@ public class LevelGui : MonoBehaviour
         {
             // A level counts as unlocked when the unlocked count is at least its number. With a
             // count of 3, levels numbered 3 and below are unlocked.
-            return ALRORIOSingleton<P_Levels>.I.LevelUnlockedCnt >= LevelNum;
+            return P_Levels.I.LevelUnlockedCnt >= LevelNum;
         }
     }
 
@@ -55,11 +55,11 @@ public class LevelGui : MonoBehaviour
         LevelButtonMessage lbm = GetComponentInChildren<LevelButtonMessage>();
         lbm.OnLevelDoubleClick += () =>
         {
-            ALRORIOSingleton<P_Levels>.I.CurrentLevelCnt = LevelNum;
-            ALRORIOSingleton<P_Levels>.I.UpdateAllLevelGui();
-            ALRORIOSingleton<GuiManager>.I.FadeOutAll();
-            ALRORIOSingleton<P_Difficulty>.I.Easy();
-            ALRORIOSingleton<P_Levels>.I.LoadSelectedLevel();
+            P_Levels.I.CurrentLevelCnt = LevelNum;
+            P_Levels.I.UpdateAllLevelGui();
+            GuiManager.I.FadeOutAll();
+            P_Difficulty.I.Easy();
+            P_Levels.I.LoadSelectedLevel();
         };
 
         // Takes the handler set on OnLevelDoubleClick at this point, so one click starts the level
