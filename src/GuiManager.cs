@@ -48,8 +48,7 @@ public class GuiManager : ALRORIOSingleton<GuiManager>
     }
     public void FadeOutAll()
     {
-        foreach (PanelTween panelTween in FindObjectsOfType(typeof(PanelTween))
-            .Cast<PanelTween>())
+        foreach (PanelTween panelTween in FindObjectsOfType(typeof(PanelTween)))
         {
             panelTween.FadePanelOut(.3f);
         }
