@@ -12,7 +12,7 @@ public class PushNotificationManager : MonoBehaviour
         {
             using (AndroidJavaClass obj = new AndroidJavaClass("com.example.push_notification.GcmController"))
             {
-                AndroidJavaObject clazz = obj.CallStatic<AndroidJavaObject>("instance");
+                obj.CallStatic<AndroidJavaObject>("instance");
             }
         } catch (UnityException e)
         {
